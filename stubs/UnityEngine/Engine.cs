@@ -180,9 +180,18 @@ namespace UnityEngine {
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			frame++;
-			ForEachRunning(b => { if (!b.started) { b.started = true; b.Call("Start"); } });
-			ForEachRunning(b => { if (b.started) b.Call("Update"); });
-			ForEachRunning(b => b.Resume());
+			ForEachRunning(behaviour => {
+				if (!behaviour.started) {
+					behaviour.started = true;
+					behaviour.Call("Start");
+				}
+			});
+			ForEachRunning(behaviour => {
+				if (behaviour.started) {
+					behaviour.Call("Update");
+				}
+			});
+			ForEachRunning(behaviour => behaviour.Resume());
 			Input.Clear();
 		}
 
