@@ -66,7 +66,9 @@ MoveTo(0, new Vector3(600f, 450f, 0f), "Move");
 MoveTo(1, new Vector3(100f, 300f, 0f), "Dash");
 Console.WriteLine($"Dash bar: {dashBar.fillAmount:F2}");
 
-for (int bites = 0; bites < growth.growthTarget; Engine.Step(frame)) {
+int bites = 0;
+while (bites < growth.growthTarget) {
+	Engine.Step(frame);
 	GameObject food = GameObject.Find("Dust(Clone)");
 	if (food != null && Vector3.Distance(food.transform.position, player.transform.position) < 1f) {
 		player.SendMessage("OnCollisionEnter2D", new Collision2D(food));
