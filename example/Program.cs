@@ -26,13 +26,13 @@ SceneFadeInOut sceneController = BuildDialogScene("1.8_anger2");
 sceneController.loadNextLevelOnDialogDone = false;
 sceneController.enableMovementOnDialogDone = true;
 sceneController.loadNextLevelOnGrowthMax = true;
+music = GameObject.Find("AudioController").GetComponent<AudioSource>();
 
 GameObject player = new GameObject("Player");
 player.AddComponent<SpriteRenderer>();
 player.AddComponent<Light>();
 TapToMove tapToMove = player.AddComponent<TapToMove>();
 tapToMove.moveEnabled = false;
-tapToMove.dashCooldown = 5f;
 tapToMove.moveEffect = new GameObject("MoveEffect");
 tapToMove.moveEffect.SetActive(false);
 tapToMove.moveEffect.AddComponent<ParticleSystem>();
@@ -77,6 +77,7 @@ while (bites < growth.growthTarget) {
 	}
 }
 StepUntilSceneChanges();
+Console.WriteLine($"Music volume: {music.volume:F2}");
 Console.WriteLine($"Dash bar: {dashBar.fillAmount:F2}");
 
 SceneFadeInOut BuildDialogScene(string nextScene) {

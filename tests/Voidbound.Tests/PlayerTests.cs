@@ -40,7 +40,6 @@ public class PlayerTests : GameTest {
 	[Fact]
 	public void RightClickWithAFullBarDashesAndTheBarRefillsOverFiveSeconds() {
 		TapToMove player = MakePlayer();
-		player.dashCooldown = 5f;
 		Light light = player.GetComponent<Light>();
 		Image dashBar = GameObject.Find("DashBar").GetComponent<Image>();
 		Click(1, 600f, 300f);
@@ -51,20 +50,19 @@ public class PlayerTests : GameTest {
 		Assert.InRange(dashBar.fillAmount, 0f, 0.05f);
 		Steps(90);
 		Assert.InRange(dashBar.fillAmount, 0.85f, 0.95f);
+		Click(1, 600f, 300f);
+		Assert.False(light.enabled);
 		Steps(10);
 		Assert.True(dashBar.fillAmount >= 1f);
 	}
 
 	[Fact]
-	public void ClicksDoNothingWhileMovementIsOffAndDashWaitsForAFullBar() {
+	public void ClicksDoNothingWhileMovementIsOff() {
 		TapToMove player = MakePlayer();
 		player.moveEnabled = false;
 		Click(0, 600f, 300f);
 		Assert.Equal(Vector3.zero, player.transform.position);
 		Assert.Null(GameObject.Find("MoveEffect(Clone)"));
-		player.moveEnabled = true;
-		Click(1, 600f, 300f);
-		Assert.False(player.GetComponent<Light>().enabled);
 	}
 
 	[Fact]
@@ -95,6 +93,7 @@ public class PlayerTests : GameTest {
 		Assert.Equal(new Color(44f / 255f, 178f / 255f, 153f / 255f, 1f), circle.GetComponent<SpriteRenderer>().color);
 		Steps(41);
 		Assert.Equal("next", SceneManager.GetActiveScene().name);
+		Assert.Equal(0f, music.volume, 3);
 	}
 
 	[Fact]
@@ -120,7 +119,14 @@ public class PlayerTests : GameTest {
 		CollisionGrowth player = MakeGrower();
 		player.SendMessage("OnTriggerStay2D", Make<Collider2D>("Asteroid"));
 		Assert.Null(fadePanel.state);
-		player.SendMessage("OnTriggerStay2D", Make<Collider2D>("LevelEnder (1)"));
+		Collider2D levelEnder = Make<Collider2D>("LevelEnder (1)");
+		for (int step = 0; step < 10; step++) {
+			player.SendMessage("OnTriggerStay2D", levelEnder);
+			Steps(1);
+		}
 		Assert.Equal("PanelFadeOut", fadePanel.state);
+		Steps(31);
+		Assert.Equal("next", SceneManager.GetActiveScene().name);
+		Assert.Equal(0f, music.volume, 3);
 	}
 }

@@ -8,6 +8,7 @@ public class SceneFadeInOut: MonoBehaviour {
 	public bool loadNextLevelOnDialogDone = true;
 	public bool enableMovementOnDialogDone;
 	public bool loadNextLevelOnGrowthMax;
+	private bool _levelLoading;
 
 	private void dialogDone(){
 		if(loadNextLevelOnDialogDone){
@@ -25,6 +26,10 @@ public class SceneFadeInOut: MonoBehaviour {
 	}
 
 	public void LoadNextLevel(){
+		if(_levelLoading){
+			return;
+		}
+		_levelLoading = true;
 		StartCoroutine(LevelLoad());
 		StartCoroutine(FadeAudio(fadeTime,Fade.Out));
 	}

@@ -9,7 +9,7 @@ public class TapToMove : MonoBehaviour {
 	public GameObject moveEffect;
 
 	private const float dashInterval = 5.0f;
-	public float dashCooldown;
+	public float dashCooldown = dashInterval;
 	public float moveSpeed = 40.0f;
 	public bool moveEnabled = true;
 	public bool dashEnabled = true;
