@@ -54,7 +54,6 @@ namespace UnityEngine {
 			SceneManager.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		internal override bool alive => !destroyed;
 
 		public static GameObject Find(string name) => SceneManager.objects.Find(o => o.active && o.name == name);

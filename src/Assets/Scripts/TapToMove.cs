@@ -26,7 +26,7 @@ public class TapToMove : MonoBehaviour {
 		startPos = transform.position;
 		endPos = transform.position;
 		if(!dashEnabled){
-			GameObject.Find("DashBarContainer").gameObject.SetActive(false);
+			GameObject.Find("DashBarContainer").SetActive(false);
 		}
 	}
 	
